@@ -1,0 +1,9 @@
+using UnityEngine;
+
+/// <summary>
+/// The shooter's difficulty, raised by each level as it starts.
+/// </summary>
+public class ShootAI : MonoBehaviour
+{
+    public float _difficulty;
+}
