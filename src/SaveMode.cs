@@ -58,8 +58,8 @@ public class SaveMode : MonoBehaviour
         {
             Time.timeScale = 1f;
         }
-        // Goals conceded are not cleared here, so the goal counter shown in Update carries
-        // whatever value it had when the scene loaded.
+        // Every level starts with no goals conceded and no saves made.
+        StaticVars.goals = 0;
         StaticVars.defended = 0;
         StaticVars.shotsDone = 0;
         if (once)

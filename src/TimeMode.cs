@@ -96,6 +96,7 @@ public class TimeMode : MonoBehaviour
         {
             Time.timeScale = 1;
         }
+        StaticVars.goals = 0;
         StaticVars.defended = 0;
         StaticVars.shotsDone = 0;
         if (once)

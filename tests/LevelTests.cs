@@ -127,4 +127,15 @@ public class LevelTests : Session
         StaticVars.goals = 5;
         Assert.Contains("panels up: Complete", Type("saved", "wait 1.1"));
     }
+
+    [Fact]
+    public void RestartAfterALossStartsTheLevelAtNoGoals()
+    {
+        Type("play save 1");
+        Type(Repeat("goal", 5));
+        Assert.Contains("panels up: Failed", Type("wait 1.1"));
+        string again = Type("Restart", "wait 1.1");
+        Assert.Contains("goals 0 / 5", again);
+        Assert.Contains("panels up: none", again);
+    }
 }
