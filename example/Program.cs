@@ -21,6 +21,11 @@ public static class Program
     public static ShootAI shootAI;
     public static Renderer ball;
 
+    // What the menu scene holds.
+    public static CheckLevels levels;
+    public static CheckLevelsTime timedLevels;
+    public static CheckSelectedBall balls;
+
     static Program()
     {
         Engine.AddScene("Main Menu", BuildMenu);
@@ -48,7 +53,7 @@ public static class Program
     {
         string[] words = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
         int n;
-        float seconds;
+        float number;
         if (words.Length == 3 && words[0] == "play" && (words[1] == "save" || words[1] == "time") && int.TryParse(words[2], out n))
         {
             StaticVars.levelNumber = n;
@@ -58,6 +63,18 @@ public static class Program
         {
             StaticVars.ball = n;
         }
+        else if (line == "menu")
+        {
+            Application.LoadLevel("Main Menu");
+        }
+        else if (words.Length == 2 && words[0] == "scroll" && mode == null && float.TryParse(words[1], NumberStyles.Float, CultureInfo.InvariantCulture, out number))
+        {
+            // A swipe over the menu's scroll view moves the row of briefcases.
+            foreach (Button briefcase in levels.brifcase)
+            {
+                briefcase.transform.position.x += number;
+            }
+        }
         else if (line == "saved")
         {
             StaticVars.defended++;
@@ -66,9 +83,9 @@ public static class Program
         {
             StaticVars.goals++;
         }
-        else if (words.Length == 2 && words[0] == "wait" && float.TryParse(words[1], NumberStyles.Float, CultureInfo.InvariantCulture, out seconds))
+        else if (words.Length == 2 && words[0] == "wait" && float.TryParse(words[1], NumberStyles.Float, CultureInfo.InvariantCulture, out number))
         {
-            for (int i = 0; i < Math.Round(seconds / frame); i++)
+            for (int i = 0; i < Math.Round(number / frame); i++)
             {
                 Engine.Frame(frame);
             }
@@ -92,6 +109,27 @@ public static class Program
         StringBuilder s = new StringBuilder(Application.loadedLevelName);
         if (mode == null)
         {
+            s.Append("\nlevels open:" + Levels(levels.buttons, levels.lockImages));
+            s.Append("\ntimed levels open:" + Levels(timedLevels.buttons, timedLevels.lockImages));
+            for (int i = 0; i < levels.brifcase.Length; i++)
+            {
+                Button briefcase = levels.brifcase[i];
+                s.Append("\nbriefcase " + (i + 1) + ": " + (briefcase.GetComponent<CheckBtnInView>().enabled ? "unlocked" : "locked"));
+                s.Append(briefcase.interactable ? ", takes taps" : ", no taps");
+                s.Append(briefcase.GetComponent<Animator>().enabled ? ", animating" : ", still");
+            }
+            string unlocked = "";
+            for (int i = 0; i < balls.LockImages.Length; i++)
+            {
+                if (!balls.LockImages[i].activeSelf)
+                    unlocked += " " + (i + 5);
+            }
+            s.Append("\nballs unlocked:" + (unlocked == "" ? " none" : unlocked));
+            for (int i = 0; i < balls.btnBalls.Length; i++)
+            {
+                if (balls.btnBalls[i].GetComponent<PopUp>().enabled)
+                    s.Append(", ball " + (i + 1) + " pulses at scale " + balls.btnBalls[i].transform.localScale.x.ToString("f2", CultureInfo.InvariantCulture));
+            }
             return s.ToString();
         }
         s.Append(", level " + StaticVars.levelNumber + "\n");
@@ -115,9 +153,83 @@ public static class Program
         return names == "" ? " none" : names;
     }
 
+    // The levels whose lock is gone and whose button takes taps, then those that pulse.
+    static string Levels(GameObject[] buttons, GameObject[] locks)
+    {
+        string open = "", pulsing = "";
+        for (int i = 0; i < buttons.Length; i++)
+        {
+            if (!locks[i].activeSelf && buttons[i].GetComponent<Button>().interactable)
+                open += " " + (i + 1);
+            if (buttons[i].GetComponent<PopUp>().enabled)
+                pulsing += " " + (i + 1);
+        }
+        return open + ", pulsing:" + (pulsing == "" ? " none" : pulsing);
+    }
+
+    /// <summary>
+    /// The menu: 16 levels for each mode, 4 briefcases in a row on an 800 by 600 canvas and 8 balls,
+    /// of which 5 to 8 are locked.
+    /// </summary>
     static void BuildMenu()
     {
         mode = null;
+        levels = new GameObject("Levels").AddComponent<CheckLevels>();
+        LevelButtons(out levels.buttons, out levels.lockImages);
+        RectTransform canvas = new GameObject("Canvas").AddComponent<RectTransform>();
+        canvas.sizeDelta = new Vector2(800, 600);
+        levels.brifcase = new Button[4];
+        for (int i = 0; i < levels.brifcase.Length; i++)
+        {
+            GameObject briefcase = new GameObject("Briefcase " + (i + 1));
+            levels.brifcase[i] = briefcase.AddComponent<Button>();
+            briefcase.AddComponent<Animator>().enabled = false;
+            CheckBtnInView view = briefcase.AddComponent<CheckBtnInView>();
+            view.enabled = false;
+            view.canvasRect = canvas;
+            // 400 apart: the first two lie on the canvas, the last two past its edge.
+            view.buttonRect = briefcase.AddComponent<RectTransform>();
+            view.buttonRect.position = new Vector3(400 * i - 200, 0, 0);
+            view.buttonRect.sizeDelta = new Vector2(200, 200);
+        }
+        timedLevels = new GameObject("Timed Levels").AddComponent<CheckLevelsTime>();
+        LevelButtons(out timedLevels.buttons, out timedLevels.lockImages);
+
+        balls = new GameObject("Balls").AddComponent<CheckSelectedBall>();
+        balls.btnBalls = new GameObject[8];
+        balls.LockImages = new GameObject[4];
+        balls.btns = new Button[4];
+        for (int i = 0; i < balls.btnBalls.Length; i++)
+        {
+            balls.btnBalls[i] = new GameObject("Ball " + (i + 1));
+            Pulse(balls.btnBalls[i]);
+            if (i >= 4)
+            {
+                balls.LockImages[i - 4] = new GameObject("Lock");
+                balls.btns[i - 4] = balls.btnBalls[i].AddComponent<Button>();
+                balls.btns[i - 4].interactable = false;
+            }
+        }
+    }
+
+    static void LevelButtons(out GameObject[] buttons, out GameObject[] locks)
+    {
+        buttons = new GameObject[16];
+        locks = new GameObject[16];
+        for (int i = 0; i < buttons.Length; i++)
+        {
+            buttons[i] = new GameObject("Level " + (i + 1));
+            buttons[i].AddComponent<Button>().interactable = false;
+            Pulse(buttons[i]);
+            locks[i] = new GameObject("Lock");
+        }
+    }
+
+    static void Pulse(GameObject button)
+    {
+        PopUp popUp = button.AddComponent<PopUp>();
+        popUp.min = 1;
+        popUp.max = 1.2f;
     }
 
     /// <summary>

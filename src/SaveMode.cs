@@ -259,6 +259,9 @@ public class SaveMode : MonoBehaviour
 
     public void Home()
     {
+        // The menu's pulsing buttons run on scaled time, so a pause or an end panel must not
+        // freeze them.
+        Time.timeScale = 1;
         Application.LoadLevel("Main Menu");
     }
 

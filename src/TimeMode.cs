@@ -356,6 +356,9 @@ public class TimeMode : MonoBehaviour
 
     public void Home()
     {
+        // The menu's pulsing buttons run on scaled time, so a pause or an end panel must not
+        // freeze them.
+        Time.timeScale = 1;
         Application.LoadLevel("Main Menu");
     }
 
