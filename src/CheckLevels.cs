@@ -13,9 +13,9 @@ public class CheckLevels : MonoBehaviour {
 	public GameObject[] brifLock;
 
 	void Start () {
-		// Every briefcase starts disabled, and Checkball reopens those whose milestone is reached.
-		for (int bButtin =0; bButtin <brifcase.Length ; bButtin++) {
-				brifcase[bButtin].GetComponent<Button>().interactable = false;
+		// Every briefcase starts disabled, and CheckBriefcases reopens those whose milestone is reached.
+		for (int i = 0; i < brifcase.Length; i++) {
+				brifcase[i].GetComponent<Button>().interactable = false;
 		}
 		// A first run gets one unlocked level, so the loop below always opens level 1.
 		if (!PlayerPrefs.HasKey ("LevelsToUnlock")) {
@@ -43,7 +43,7 @@ public class CheckLevels : MonoBehaviour {
 			}
 		}
 
-		Checkball ();
+		CheckBriefcases ();
 
 
 
@@ -55,7 +55,7 @@ public class CheckLevels : MonoBehaviour {
 	
 	}
 
-	void Checkball() {
+	void CheckBriefcases() {
 		// Briefcases unlock every four levels, at 4, 8, 12 and 16.
 		if (PlayerPrefs.GetInt ("LevelsToUnlock") >= 4) {
 			brifcase [0].interactable = true;
